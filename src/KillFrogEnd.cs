@@ -24,7 +24,7 @@ public class KillFrogEnd : MonoBehaviour {
 						// Checked on every hit, though the score changes only on the kill.
 						if(KillFrog.score > GameSetup.highscore){
 							GameSetup.highscore = KillFrog.score;
-							PlayerPrefs.SetFloat("HighScore", (float)GameSetup.highscore);
+							PlayerPrefs.SetInt("HighScore", GameSetup.highscore);
 							PlayerPrefs.Save();
 						}
 						
