@@ -65,6 +65,8 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
+		public Component GetComponent(System.Type type) => components.FirstOrDefault(type.IsInstanceOfType);
+
 		public void SetActive(bool value)
 		{
 			active = value;
