@@ -55,7 +55,7 @@ public static class Program
 			case "look":
 				foreach (GameObject o in Engine.Objects())
 				{
-					Console.WriteLine(o.name + " " + o.tag + " " + Math.Round(o.transform.position.x) + " " + Math.Round(o.transform.position.y));
+					Console.WriteLine(o.name + " " + o.tag + " " + (int)Math.Round(o.transform.position.x) + " " + (int)Math.Round(o.transform.position.y));
 				}
 				Console.WriteLine("---\n" + Screen());
 				return;

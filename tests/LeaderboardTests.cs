@@ -9,7 +9,7 @@ public class LeaderboardTests
 	static Game PlayToGameOver(Leaderboard board, string name, bool shoot)
 	{
 		Game game = new Game(proxy: board.proxy).Do("type PlayerName " + name, "click GameSettings.Save", "click GameMenu.GamePlay", "tap 750 475", "tap 640 360", "wait 1.2");
-		Assert.Equal(shoot, shoot && game.Shoot("Frog"));
+		if (shoot) { Assert.True(game.Shoot("Frog")); }
 		game.Do("wait 14").Until("Upload Successful");
 		return game;
 	}

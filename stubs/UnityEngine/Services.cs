@@ -112,7 +112,17 @@ namespace UnityEngine
 
 		static string path => Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS") ?? "playerprefs.txt";
 
-		static Dictionary<string, object> Prefs => prefs ??= File.Exists(path) ? File.ReadAllLines(path).Select(l => l.Split('\t', 3)).ToDictionary(f => f[1], f => f[0] == "int" ? int.Parse(f[2]) : f[0] == "float" ? float.Parse(f[2], CultureInfo.InvariantCulture) : (object)f[2]) : new Dictionary<string, object>();
+		static Dictionary<string, object> Prefs => prefs ??= Read();
+
+		static Dictionary<string, object> Read()
+		{
+			Dictionary<string, object> read = new Dictionary<string, object>();
+			foreach (string[] f in File.Exists(path) ? File.ReadAllLines(path).Select(l => l.Split('\t', 3)) : Enumerable.Empty<string[]>())
+			{
+				read[f[1]] = f[0] == "int" ? int.Parse(f[2]) : f[0] == "float" ? float.Parse(f[2], CultureInfo.InvariantCulture) : f[2];
+			}
+			return read;
+		}
 
 		static T Get<T>(string key, T defaultValue) => Prefs.TryGetValue(key, out object value) && value is T t ? t : defaultValue;
 
@@ -130,7 +140,11 @@ namespace UnityEngine
 
 		public static void DeleteAll() => Prefs.Clear();
 
-		public static void Save() => File.WriteAllLines(path, Prefs.Select(p => (p.Value is int ? "int" : p.Value is float ? "float" : "string") + "\t" + p.Key + "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
+		/// <summary>One line a key: its type, the key and the value, between tabs.</summary>
+		public static void Save()
+		{
+			File.WriteAllLines(path, Prefs.Select(p => (p.Value is int ? "int" : p.Value is float ? "float" : "string") + "\t" + p.Key + "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
+		}
 	}
 
 	/// <summary>A real HTTP GET, made at once, so a coroutine that yields it resumes the next frame with the answer.</summary>
