@@ -146,7 +146,8 @@ public static class Program
 		GameObject end = new GameObject("End"), reset = new GameObject("Reset");
 		end.SetActive(false);
 		reset.SetActive(false);
-		GameObject crosshair = new GameObject("Crosshair");
+		// On layer 2, Ignore Raycast, so that the scripts' rays find what lies under it.
+		GameObject crosshair = new GameObject("Crosshair") { layer = 2 };
 		Circle(crosshair, 10, true);
 		crosshair.AddComponent<HitInfo>();
 		AudioSource empty = Make<AudioSource>("Empty"), gunfire = Make<AudioSource>("Gunfire");

@@ -4,8 +4,8 @@ public class KillBonus : MonoBehaviour {
 	
 	void Update () {
 		if(GameSetup.j<1){
-			// The ray starts at the world origin and uses the crosshair position as its direction.
-			RaycastHit2D ray = Physics2D.Raycast(Vector2.zero, GameObject.Find("Crosshair").transform.position);
+			// A ray of no length at the crosshair finds the collider under it.
+			RaycastHit2D ray = Physics2D.Raycast(GameObject.Find("Crosshair").transform.position, Vector2.zero);
 
 			if(ray.collider!=null){
 				
@@ -24,9 +24,11 @@ public class KillBonus : MonoBehaviour {
 						HitInfoBonus.hitBonus =0; 
 					}
 				}
-				// Cleared on every frame the ray hits anything, so one tap fires once even on a
-				// miss.
-				GameSetup.fire =0;
+				// Cleared while the bonus is entered, where KillFrog skips the shot, so one tap
+				// fires once even on a miss; else KillFrog reads and clears it.
+				if(HitInfoBonus.hitBonus == 1){
+					GameSetup.fire =0;
+				}
 			}
 		}
     }

@@ -6,7 +6,7 @@ public class KillFrog : MonoBehaviour {
 	
 	void Update () {
 		if(GameSetup.j<1){
-			RaycastHit2D ray = Physics2D.Raycast(Vector2.zero, GameObject.Find("Crosshair").transform.position);
+			RaycastHit2D ray = Physics2D.Raycast(GameObject.Find("Crosshair").transform.position, Vector2.zero);
 			
 			// Skipped while a bonus trigger is entered, so KillBonus scores that shot instead.
 			if(ray.collider!=null && HitInfoBonus.hitBonus == 0){
@@ -23,8 +23,8 @@ public class KillFrog : MonoBehaviour {
 						GameSetup.fire =0;
 					}
 				}
-				// Cleared whenever the ray hits something, so a tap never carries over to later
-				// frames.
+				// Cleared whenever the ray finds something under the crosshair, so a tap there fires
+				// once; elsewhere it holds until the fire button is let go (Fire(0)).
 				GameSetup.fire =0;
 			}
 		}

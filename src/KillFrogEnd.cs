@@ -4,7 +4,7 @@ public class KillFrogEnd : MonoBehaviour {
 	
 	void Update () {
 		if(GameSetup.j<1){
-			RaycastHit2D ray = Physics2D.Raycast(Vector2.zero, GameObject.Find("Crosshair").transform.position);
+			RaycastHit2D ray = Physics2D.Raycast(GameObject.Find("Crosshair").transform.position, Vector2.zero);
 			
 			if(ray.collider!=null){
 				

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 public class GameTests
@@ -74,6 +75,42 @@ public class GameTests
 
 		using Game again = Round(game.prefs);
 		again.Until("HIGH SCORE: 1");
+	}
+
+	/// <summary>
+	/// Targets as the player's scene makes them, run in this process: the bonus made first, then a frog on the way
+	/// from the world origin, a frog and the boss, all on one line; a tap with the crosshair on each in turn.
+	/// </summary>
+	[Fact]
+	public void ATapKillsWhatLiesUnderTheCrosshair()
+	{
+		static GameObject Circle(string name, float x, float radius)
+		{
+			GameObject o = new GameObject(name);
+			o.transform.position = new Vector3(x, 0, 1);
+			o.AddComponent<Collider2D>().radius = radius;
+			return o;
+		}
+		GameObject bonus = Circle("Bonus", 250, 20), onTheWay = Circle("Frog", 100, 20), frog = Circle("Frog", 400, 20), boss = Circle("Frog", 550, 20);
+		bonus.AddComponent<HitInfoBonus>();
+		bonus.AddComponent<KillBonus>();
+		frog.AddComponent<KillFrog>();
+		boss.AddComponent<KillFrogEnd>();
+		GameObject crosshair = Circle("Crosshair", 0, 10);
+		crosshair.layer = 2;
+		crosshair.GetComponent<Collider2D>().isTrigger = true;
+		crosshair.AddComponent<HitInfo>();
+		GameSetup.health = 1;
+		// Above any score, so that no preferences file is written.
+		GameSetup.highscore = int.MaxValue;
+		foreach (GameObject target in new[] { frog, bonus, boss })
+		{
+			crosshair.transform.position = target.transform.position;
+			GameSetup.fire = 1;
+			Engine.Frame();
+			Assert.False(target);
+		}
+		Assert.True(onTheWay);
 	}
 
 	[Fact]

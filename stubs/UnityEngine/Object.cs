@@ -35,6 +35,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		public string tag = "Untagged";
+		public int layer;
 		internal bool active = true;
 		internal bool persistent;
 		internal readonly List<Component> components = new List<Component>();

@@ -45,13 +45,16 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		/// <summary>The collider that the ray meets first; one that holds the origin is met at once.</summary>
+		/// <summary>
+		/// The collider that the ray meets first; one that holds the origin is met at once. Layer 2, Ignore Raycast,
+		/// is left out, as Unity's default layer mask does.
+		/// </summary>
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
 		{
 			RaycastHit2D hit = new RaycastHit2D();
 			float nearest = float.MaxValue;
 			float length = MathF.Sqrt(direction.x * direction.x + direction.y * direction.y);
-			foreach (Collider2D c in Engine.Colliders())
+			foreach (Collider2D c in Engine.Colliders().Where(c => c.gameObject.layer != 2))
 			{
 				float dx = c.transform.position.x - origin.x, dy = c.transform.position.y - origin.y, r = Engine.Radius(c);
 				float distance = 0;
