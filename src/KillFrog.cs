@@ -21,6 +21,7 @@ public class KillFrog : MonoBehaviour {
 							PlayerPrefs.Save();
 						}
 						GameSetup.fire =0;
+						HitInfo.hit =0;
 					}
 				}
 				// Cleared whenever the ray finds something under the crosshair, so a tap there fires

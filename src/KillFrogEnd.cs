@@ -18,6 +18,7 @@ public class KillFrogEnd : MonoBehaviour {
 							
 							Destroy(ray.collider.gameObject);
 							KillFrog.score += 10;
+							HitInfo.hit =0;
 						}
 						
 						
