@@ -42,7 +42,7 @@ public class TouchMove : MonoBehaviour {
 				// keeps the running total.
 				GameSetup.reload=10-GameSetup.buletcount;
 			}
-			if(GameSetup.reload<=0){
+			else if(GameSetup.reload<=0){
 				empty.Play();
 				GameSetup.reload=0;
 			}
@@ -61,12 +61,12 @@ public class TouchMove : MonoBehaviour {
 					// the 67% limit.
 					this.transform.position = new Vector3((Screen.width/100*66/rx), this.transform.position.y,0);
 				}
-				if(this.transform.position.x < -(Screen.width*0.67/rx)){
+				else if(this.transform.position.x < -(Screen.width*0.67/rx)){
 					this.transform.position = new Vector3(-(Screen.width/100*66/rx), this.transform.position.y,0);
 				}
-				if(this.transform.position.y > (Screen.height*0.7/ry)){
+				else if(this.transform.position.y > (Screen.height*0.7/ry)){
 					this.transform.position =new Vector3(this.transform.position.x, (Screen.height/100*67/ry),0);
-				}if(this.transform.position.y <(-Screen.height*0.7/ry)){
+				}else if(this.transform.position.y <(-Screen.height*0.7/ry)){
 					this.transform.position =new Vector3(this.transform.position.x, (-Screen.height/100*67/ry),0);
 				}else{
 					transform.Translate(touchDeltaPosition.x *speed / rx,touchDeltaPosition.y *speed / ry, 0);
