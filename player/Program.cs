@@ -138,7 +138,7 @@ public static class Program
 		menu.AddComponent<AdsScript02>();
 	}
 
-	/// <summary>GamePlay-Day and GamePlay-Night are alike: GameSetup picks the frogs by GameSettings.t.</summary>
+	/// <summary>GamePlay-Day and GamePlay-Night are alike: GameSetup picks the frogs by GameSettings.nightMode.</summary>
 	static void GamePlayScene()
 	{
 		GameObject setup = new GameObject("GameSetup");

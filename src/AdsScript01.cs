@@ -5,14 +5,14 @@ using AppTrackerUnitySDK;
 public class AdsScript01 : MonoBehaviour
 {
 	private VideoListenerImplementation videoListener;	
-	public static string boool = string.Empty;
+	public static string rewardedVideoWatched = string.Empty;
 
 	// Use this for initialization
 	void Start()
 	{		
 		// The "bool" key stays empty until a rewarded video has been completed, and that decides
 		// which ad type is preloaded below.
-		boool = PlayerPrefs.GetString("bool", boool);
+		rewardedVideoWatched = PlayerPrefs.GetString("bool", rewardedVideoWatched);
 
 		StartAppWrapper.init();
 		videoListener = new VideoListenerImplementation();
@@ -20,12 +20,12 @@ public class AdsScript01 : MonoBehaviour
 
 		// A rewarded video is preloaded only while none has been completed; after that a full-page
 		// ad is loaded instead.
-		if (boool == string.Empty)
+		if (rewardedVideoWatched == string.Empty)
 		{
 			StartAppWrapper.loadAd(StartAppWrapper.AdMode.REWARDED_VIDEO);
 		}
 
-		if (boool != string.Empty)
+		if (rewardedVideoWatched != string.Empty)
 		{
 			StartAppWrapper.loadAd(StartAppWrapper.AdMode.FULLPAGE);
 		}
@@ -44,11 +44,11 @@ public class AdsScript01 : MonoBehaviour
 		public void onVideoCompleted() {
 			GameSetup.reward = true;
 			
-			GameSetup.sf += 1;
+			GameSetup.waveTime += 1;
 			
 			// Saved at once, so later launches also skip preloading rewarded videos.
-			boool = "yes";				
-			PlayerPrefs.SetString("bool", boool);
+			rewardedVideoWatched = "yes";				
+			PlayerPrefs.SetString("bool", rewardedVideoWatched);
 			PlayerPrefs.Save();
 		}
 	}

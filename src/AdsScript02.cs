@@ -6,8 +6,8 @@ public class AdsScript02 : MonoBehaviour
 {
 	public void HideBanner()
 	{
-		// Acts only when GameSettings.t is 0.
-		if (GameSettings.t == 0)
+		// Acts only when GameSettings.nightMode is 0.
+		if (GameSettings.nightMode == 0)
 		{
 			RevMobB.banner.Hide();
 			
@@ -17,7 +17,7 @@ public class AdsScript02 : MonoBehaviour
 	
 	public void NullBanner()
 	{
-		if (GameSettings.t == 0)
+		if (GameSettings.nightMode == 0)
 		{
 			RevMobB.banner.Hide();
 			// After this, Hide calls through RevMobB.banner throw until the field is assigned
@@ -30,7 +30,7 @@ public class AdsScript02 : MonoBehaviour
 	
 	public void ShowInterstitial()
 	{
-		if(GameSettings.t == 0)
+		if(GameSettings.nightMode == 0)
 		{
 			// The cached AppTracker module is preferred, and StartApp is the fallback when it is
 			// not ready.
@@ -44,7 +44,7 @@ public class AdsScript02 : MonoBehaviour
 			}
 		}
 		
-		if(GameSettings.t == 1)
+		if(GameSettings.nightMode == 1)
 		{
 			StartAppWrapper.showAd();
 		}

@@ -5,13 +5,13 @@ public class GameMenu : MonoBehaviour
 {
 	public void GamePlay()
 	{
-		// The scene is chosen from GameSettings.t; any value other than 0 or 1 loads nothing.
-		if(GameSettings.t == 0)
+		// The scene is chosen from GameSettings.nightMode; any value other than 0 or 1 loads nothing.
+		if(GameSettings.nightMode == 0)
 		{
 			 Application.LoadLevel("GamePlay-Day");
 		}
 		
-		if(GameSettings.t == 1)
+		if(GameSettings.nightMode == 1)
 		{
 			 Application.LoadLevel("GamePlay-Night");
 		}

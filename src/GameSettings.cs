@@ -3,8 +3,8 @@ using UnityEngine.UI;
 
 public class GameSettings : MonoBehaviour
 {
-	private static int k;
-	public static int t;
+	private static int volumeChanged;
+	public static int nightMode;
 	
 	public Transform musicPrefab;
 	private AudioSource music;
@@ -34,9 +34,9 @@ public class GameSettings : MonoBehaviour
 			
 			DontDestroyOnLoad(music01GO);
 			
-			// k is set only by SetGameVolume and is static, so the saved volume is restored only
+			// volumeChanged is set only by SetGameVolume and is static, so the saved volume is restored only
 			// after a volume change during this run.
-			if(k == 1)
+			if(volumeChanged == 1)
 			{
 				music.volume = PlayerPrefs.GetFloat("CurVol");
 				
@@ -44,12 +44,12 @@ public class GameSettings : MonoBehaviour
 			}
 		}
 		
-		if(t == 0)
+		if(nightMode == 0)
 		{
 			toggleD.isOn = true;
 		}
 		
-		if(t == 1)
+		if(nightMode == 1)
 		{
 			toggleN.isOn = true;
 		}
@@ -85,19 +85,19 @@ public class GameSettings : MonoBehaviour
 		
 		PlayerPrefs.SetFloat("CurVol", music.volume);
 		
-		k = 1;
+		volumeChanged = 1;
 	}
 	
 	public void setToggle(int ison)
 	{
 		if(ison == 1 )
 		{
-			t = 0;
+			nightMode = 0;
 		}
 		
 		if(ison == 2)
 		{
-			t = 1;
+			nightMode = 1;
 		}
 	}
 	

@@ -33,12 +33,12 @@ public class GameSetup : MonoBehaviour
     private float rr12;
     private float rr21;
     private float rr22;
-    public static float sf = 3.5f;
+    public static float waveTime = 3.5f;
     private int a;
     public static int health = 10;
     private int b;
     private int e;
-    public static int j;
+    public static int runOver;
     public static int reload = 10;
 
     private float ac;
@@ -85,9 +85,9 @@ public class GameSetup : MonoBehaviour
         buletcount = 0;
         reload = 10;
         health = 10;
-        sf = 3.5f;
+        waveTime = 3.5f;
         ac = 0f;
-        j = 0;
+        runOver = 0;
         fh = 0;
         info = false;
         bonus = 0;
@@ -97,12 +97,12 @@ public class GameSetup : MonoBehaviour
         End.SetActive(false);
         Reset.SetActive(false);
 
-        if (AdsScript01.boool == "yes")
+        if (AdsScript01.rewardedVideoWatched == "yes")
         {
             reward = true;
             rewvid = true;
             start = false;
-            sf = 4.5f;
+            waveTime = 4.5f;
         }
 
         highscore = PlayerPrefs.GetInt("HighScore", highscore);
@@ -159,8 +159,8 @@ public class GameSetup : MonoBehaviour
     {
         GUI.matrix = Matrix4x4.TRS (new Vector3(0, 0, 0), Quaternion.identity, new Vector3(rx, ry, 1));
 
-        if (GameSettings.t == 0) { GUI.skin = theSkinDay; }
-        if (GameSettings.t == 1) { GUI.skin = theSkinNight; }
+        if (GameSettings.nightMode == 0) { GUI.skin = theSkinDay; }
+        if (GameSettings.nightMode == 1) { GUI.skin = theSkinNight; }
 
         if (!info)
         {
@@ -170,9 +170,9 @@ public class GameSetup : MonoBehaviour
             GUI.Label(new Rect(1000, 50, 300, 50), "SCORE: " + KillFrog.score);
         }
 
-        // sf == 3.5f is true only when Start found no reward flag, so the video offer is shown
-        // only to players who have not just earned the bonus; sf = 4.5f in Start hides it.
-        if (!rewvid && Time.timeScale == 0f && sf == 3.5f)
+        // waveTime == 3.5f is true only when Start found no reward flag, so the video offer is shown
+        // only to players who have not just earned the bonus; waveTime = 4.5f in Start hides it.
+        if (!rewvid && Time.timeScale == 0f && waveTime == 3.5f)
         {
             start = true;  
             GUI.Box(new Rect(340, 220, 600, 300), string.Empty);
@@ -204,8 +204,8 @@ public class GameSetup : MonoBehaviour
             {
                 start = true;
                 reward = false;
-                AdsScript01.boool = string.Empty;
-                PlayerPrefs.SetString("bool", AdsScript01.boool);
+                AdsScript01.rewardedVideoWatched = string.Empty;
+                PlayerPrefs.SetString("bool", AdsScript01.rewardedVideoWatched);
                 PlayerPrefs.Save();
                 Time.timeScale = 1f;
             }
@@ -302,7 +302,7 @@ public class GameSetup : MonoBehaviour
 
                 for (b = 0; b < c; b++)
                 {
-                    if (GameSettings.t == 0)
+                    if (GameSettings.nightMode == 0)
                     {
                         if (c <= 4) { ShowFrog14(); }
                         if (c >= 5) { ShowFrog510(); }
@@ -326,7 +326,7 @@ public class GameSetup : MonoBehaviour
                         }
                     }
 
-                    if (GameSettings.t == 1)
+                    if (GameSettings.nightMode == 1)
                     {
                         if (c <= 4) { ShowFrog14(); }
                         if (c >= 5) { ShowFrog510(); }
@@ -360,24 +360,24 @@ public class GameSetup : MonoBehaviour
                     evilLaugh.Play();
                 }
 
-                // The total time a wave stays up is sf; the 1.5 or 2 seconds already waited come
-                // out of it, so sf must stay above 1.5 to avoid a negative wait.
-                yield return new WaitForSeconds(sf - 1.5f);
+                // The total time a wave stays up is waveTime; the 1.5 or 2 seconds already waited come
+                // out of it, so waveTime must stay above 1.5 to avoid a negative wait.
+                yield return new WaitForSeconds(waveTime - 1.5f);
 
                 // Any frog left after the time limit ends the run: a = 10 and c = 11 break both
-                // loops, and j = 1 blocks further firing in Fire.
+                // loops, and runOver = 1 blocks further firing in Fire.
                 if (GameObject.FindGameObjectWithTag("Frog"))
                 {
                     a = 10;
                     c = 11;
-                    j = 1;
+                    runOver = 1;
                     Destroy(Crosshair);
                     audio.Play();
                     yield return new WaitForSeconds(.5f);
                     info = true;
                     
-                    if (GameSettings.t == 0) { RevMobB.CB(); }
-                    if (GameSettings.t == 1) { StartApp.StartAppWrapper.addBanner(StartApp.StartAppWrapper.BannerType.AUTOMATIC, StartApp.StartAppWrapper.BannerPosition.TOP); }
+                    if (GameSettings.nightMode == 0) { RevMobB.CB(); }
+                    if (GameSettings.nightMode == 1) { StartApp.StartAppWrapper.addBanner(StartApp.StartAppWrapper.BannerType.AUTOMATIC, StartApp.StartAppWrapper.BannerPosition.TOP); }
                     
                     End.SetActive(true);
                     
@@ -409,8 +409,8 @@ public class GameSetup : MonoBehaviour
             {
                 info = true;
 
-                if (GameSettings.t == 0) { RevMobB.CB(); }
-                if (GameSettings.t == 1) { StartApp.StartAppWrapper.addBanner(StartApp.StartAppWrapper.BannerType.AUTOMATIC, StartApp.StartAppWrapper.BannerPosition.TOP); }
+                if (GameSettings.nightMode == 0) { RevMobB.CB(); }
+                if (GameSettings.nightMode == 1) { StartApp.StartAppWrapper.addBanner(StartApp.StartAppWrapper.BannerType.AUTOMATIC, StartApp.StartAppWrapper.BannerPosition.TOP); }
                 
                 e+= 1;
                 // A level can only be cleared by hitting frogs, so bulets is above zero here and
@@ -425,16 +425,16 @@ public class GameSetup : MonoBehaviour
                 yield return new WaitForSeconds(5);
                 lc = 0;
                 
-                if (GameSettings.t == 0) { RevMobB.banner.Hide(); }
-                if (GameSettings.t == 1) { StartApp.StartAppWrapper.removeBanner(StartApp.StartAppWrapper.BannerPosition.TOP); }
+                if (GameSettings.nightMode == 0) { RevMobB.banner.Hide(); }
+                if (GameSettings.nightMode == 1) { StartApp.StartAppWrapper.removeBanner(StartApp.StartAppWrapper.BannerPosition.TOP); }
                 
                 info = false;
             }
 
             // Each level adds half a second to the wave time, except after levels 3, 6 and 9,
             // where the two changes cancel out.
-            if (e == 3 || e == 6 || e == 9) { sf -= .5f; }
-            sf += .5f; c += 1;
+            if (e == 3 || e == 6 || e == 9) { waveTime -= .5f; }
+            waveTime += .5f; c += 1;
         }
         
         // e reaches 10 only if all ten levels were cleared, so the boss stage runs only after a
@@ -449,7 +449,7 @@ public class GameSetup : MonoBehaviour
             {
                 for (int b = 0; b < 1; b++)
                 {
-                    if (GameSettings.t == 0)
+                    if (GameSettings.nightMode == 0)
                     {
                         rr11 = UnityEngine.Random.Range(-780, 780);
                         rr12 = UnityEngine.Random.Range(-315, 315);
@@ -477,7 +477,7 @@ public class GameSetup : MonoBehaviour
                         Frog01End.transform.localScale = new Vector3(30f * ls1, 30f * ls1, 1f);
                     }
 
-                    if (GameSettings.t == 1)
+                    if (GameSettings.nightMode == 1)
                     {
                         rr21 = UnityEngine.Random.Range(-780, 780);
                         rr22 = UnityEngine.Random.Range(-315, 315);
@@ -505,12 +505,12 @@ public class GameSetup : MonoBehaviour
 
                 // The last jump (a == 9) is not destroyed, so the check below can find it still on
                 // screen and end the run as lost.
-                if (GameSettings.t == 0 && a < 9) { Destroy(Frog01End); }
-                if (GameSettings.t == 1 && a < 9) { Destroy(Frog02End); }
+                if (GameSettings.nightMode == 0 && a < 9) { Destroy(Frog01End); }
+                if (GameSettings.nightMode == 1 && a < 9) { Destroy(Frog02End); }
                     
                 // health is expected to be reduced outside this file; reaching 0 wins the game and
                 // shows the final screens.
-                if (GameSettings.t == 0 && health <= 0)
+                if (GameSettings.nightMode == 0 && health <= 0)
                 {
                     Destroy(Frog01End);
                     info = true;
@@ -530,7 +530,7 @@ public class GameSetup : MonoBehaviour
                     yield return null;
                 }
 
-                if (GameSettings.t == 1 && health <= 0)
+                if (GameSettings.nightMode == 1 && health <= 0)
                 {
                     Destroy(Frog02End);
                     info = true;
@@ -551,14 +551,14 @@ public class GameSetup : MonoBehaviour
                 
                 if (a == 9 && GameObject.FindGameObjectWithTag("Frog"))
                 {
-                    j = 1;
+                    runOver = 1;
                     Destroy(Crosshair);
                     audio.Play();
                     yield return new WaitForSeconds(.5f);
                     info = true;
                     
-                    if (GameSettings.t == 0) { RevMobB.CB(); }
-                    if (GameSettings.t == 1) { StartApp.StartAppWrapper.addBanner(StartApp.StartAppWrapper.BannerType.AUTOMATIC, StartApp.StartAppWrapper.BannerPosition.TOP); }
+                    if (GameSettings.nightMode == 0) { RevMobB.CB(); }
+                    if (GameSettings.nightMode == 1) { StartApp.StartAppWrapper.addBanner(StartApp.StartAppWrapper.BannerType.AUTOMATIC, StartApp.StartAppWrapper.BannerPosition.TOP); }
                     
                     End.SetActive(true);
 
@@ -577,7 +577,7 @@ public class GameSetup : MonoBehaviour
             }
         }
         // Leaves firing blocked once the coroutine ends, whatever the outcome.
-        j = 1;
+        runOver = 1;
     }
 
     /// <summary>
@@ -672,12 +672,12 @@ public class GameSetup : MonoBehaviour
     /// </summary>
     public void Fire(int i)
     {
-        if (reload > 0 && j < 1)
+        if (reload > 0 && runOver < 1)
         {
             if(i == 1) { gunfire.Play(); }
             fire = i * 1;
         }
-        if (reload <= 0 && j < 1)
+        if (reload <= 0 && runOver < 1)
         {
             if (i == 1) { empty.Play(); } 
             reload = 0;

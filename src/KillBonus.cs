@@ -3,7 +3,7 @@ using UnityEngine;
 public class KillBonus : MonoBehaviour {
 	
 	void Update () {
-		if(GameSetup.j<1){
+		if(GameSetup.runOver<1){
 			// A ray of no length at the crosshair finds the collider under it.
 			RaycastHit2D ray = Physics2D.Raycast(GameObject.Find("Crosshair").transform.position, Vector2.zero);
 
@@ -19,7 +19,7 @@ public class KillBonus : MonoBehaviour {
 							PlayerPrefs.SetInt("HighScore", GameSetup.highscore);
 							PlayerPrefs.Save();
 						}
-						GameSetup.sf += 0.5f;
+						GameSetup.waveTime += 0.5f;
 						GameSetup.fire =0;
 						HitInfoBonus.hitBonus =0; 
 					}

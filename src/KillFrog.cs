@@ -5,7 +5,7 @@ public class KillFrog : MonoBehaviour {
 	public static int score = 0;
 	
 	void Update () {
-		if(GameSetup.j<1){
+		if(GameSetup.runOver<1){
 			RaycastHit2D ray = Physics2D.Raycast(GameObject.Find("Crosshair").transform.position, Vector2.zero);
 			
 			// Skipped while a bonus trigger is entered, so KillBonus scores that shot instead.

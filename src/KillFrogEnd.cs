@@ -3,7 +3,7 @@ using UnityEngine;
 public class KillFrogEnd : MonoBehaviour {
 	
 	void Update () {
-		if(GameSetup.j<1){
+		if(GameSetup.runOver<1){
 			RaycastHit2D ray = Physics2D.Raycast(GameObject.Find("Crosshair").transform.position, Vector2.zero);
 			
 			if(ray.collider!=null){

@@ -32,7 +32,7 @@ public class TouchMove : MonoBehaviour {
 	
 	void Update () {
 
-		if(Input.GetKeyDown ("space") && GameSetup.j<=1){
+		if(Input.GetKeyDown ("space") && GameSetup.runOver<=1){
 			if(GameSetup.reload>0){
 				gunfire.Play();
 				GameSetup.bulets+=1;
