@@ -3,12 +3,12 @@ using System.Collections;
 
 public class GameSetup : MonoBehaviour
 {
-    private int lc;
+    private int levelComplete;
     public static  int adCount;
-    private int fh;
-    private int go;
-    private int end0;
-    private int end1;
+    private int showFrogHealth;
+    private int gameOver;
+    private int congratulations;
+    private int theEnd;
     
     private float rx;
     private float ry;
@@ -37,7 +37,7 @@ public class GameSetup : MonoBehaviour
     private int a;
     public static int health = 10;
     private int b;
-    private int e;
+    private int levelsCleared;
     public static int runOver;
     public static int reload = 10;
 
@@ -75,7 +75,7 @@ public class GameSetup : MonoBehaviour
     private int bonus;
     public static bool bonusTime;
     private float bonusTimer = 2.5f;
-    private bool kB;
+    private bool killBonusPlayed;
 
     void Start()
     {
@@ -88,11 +88,11 @@ public class GameSetup : MonoBehaviour
         waveTime = 3.5f;
         ac = 0f;
         runOver = 0;
-        fh = 0;
+        showFrogHealth = 0;
         info = false;
         bonus = 0;
         bonusTimer = 2.5f;
-        kB = false;
+        killBonusPlayed = false;
         
         End.SetActive(false);
         Reset.SetActive(false);
@@ -148,9 +148,9 @@ public class GameSetup : MonoBehaviour
             }
         }
 
-        if(bonusTime && !kB)
+        if(bonusTime && !killBonusPlayed)
         {
-            kB = true;
+            killBonusPlayed = true;
             killBonus.Play();
         }
     }
@@ -213,18 +213,18 @@ public class GameSetup : MonoBehaviour
 
         if (reward) { GUI.Label(new Rect(440, 125, 400, 80), "<COLOR=WHITE><SIZE=65>+1 SECOND</SIZE></COLOR>"); }
         if (bonusTime) { GUI.Label(new Rect(440, 50, 400, 80), "<SIZE=65>+0.5 SECOND</SIZE>"); }
-        if (fh == 1) { GUI.Label(new Rect(960, 100, 350, 50), "<COLOR=BLACK>FROG HEALTH: " + health + "</COLOR>"); }
+        if (showFrogHealth == 1) { GUI.Label(new Rect(960, 100, 350, 50), "<COLOR=BLACK>FROG HEALTH: " + health + "</COLOR>"); }
 
-        if (lc == 1)
+        if (levelComplete == 1)
         {
             GUI.Box(new Rect(340, 170, 600, 300), string.Empty);
-            GUI.Label(new Rect(340, 185, 600, 100), "<SIZE=60>LEVEL  " + e + "  COMPLETE</SIZE>");
+            GUI.Label(new Rect(340, 185, 600, 100), "<SIZE=60>LEVEL  " + levelsCleared + "  COMPLETE</SIZE>");
             GUI.Label(new Rect(390, 285, 500, 50), "<COLOR=WHITE>BULETS FIRED: " + bulets + "</COLOR>");
             GUI.Label(new Rect(390, 335, 500, 50), "SCORE: " + KillFrog.score);
             GUI.Label(new Rect(390, 385, 500, 50), "<COLOR=WHITE>ACCURACY: " + (ac / 100f) + " %</COLOR>");
         }
 
-        if (go == 1)
+        if (gameOver == 1)
         {
             GUI.Box(new Rect(340, 120, 600, 400), string.Empty); 
             GUI.Label(new Rect(390, 150, 500, 100), "<SIZE=83>GAME OVER</SIZE>");
@@ -242,7 +242,7 @@ public class GameSetup : MonoBehaviour
             }
         }
 
-        if (end0 == 1)
+        if (congratulations == 1)
         {
             GUI.Box(new Rect(240, 140, 800, 400), string.Empty);
             GUI.Label(new Rect(290, 185, 700, 100), "<SIZE=83>CONGRATULATIONS!</SIZE>");
@@ -250,7 +250,7 @@ public class GameSetup : MonoBehaviour
             GUI.Label(new Rect(340, 405, 600, 100), "<SIZE=83>THE GAME!</SIZE>");
         }
 
-        if (end1 == 1)
+        if (theEnd == 1)
         {
             GUI.Box(new Rect(340, 145, 600, 375), string.Empty);
             GUI.Label(new Rect(390, 175, 500, 50), "<COLOR=WHITE>BULETS FIRED: " + bulets + "</COLOR>");
@@ -278,7 +278,7 @@ public class GameSetup : MonoBehaviour
         while (c < 11)
         {
             bonus = 0;
-            kB = false;
+            killBonusPlayed = false;
 
             // a counts waves within the level; it is advanced at the bottom so that setting it to
             // 10 on game over also ends this loop.
@@ -394,7 +394,7 @@ public class GameSetup : MonoBehaviour
                     if (buletsOld == 0) { bulets = buletsOld; }
                     
                     yield return new WaitForSeconds(1);
-                    go = 1;
+                    gameOver = 1;
                     yield return new WaitForSeconds(.5f);
                     Highscores.AddNewHighscore(GameSettings.uniqueUsername, KillFrog.score, accuracy);
                     yield return new WaitForSeconds(2.5f);
@@ -412,7 +412,7 @@ public class GameSetup : MonoBehaviour
                 if (GameSettings.nightMode == 0) { RevMobB.CB(); }
                 if (GameSettings.nightMode == 1) { StartApp.StartAppWrapper.addBanner(StartApp.StartAppWrapper.BannerType.AUTOMATIC, StartApp.StartAppWrapper.BannerPosition.TOP); }
                 
-                e+= 1;
+                levelsCleared+= 1;
                 // A level can only be cleared by hitting frogs, so bulets is above zero here and
                 // needs no guard.
                 ac = KillFrog.score * 100f / bulets; 
@@ -420,10 +420,10 @@ public class GameSetup : MonoBehaviour
                 float ac_F = ac * 100f;
                 accuracy = (int)ac_F;
                 ac = accuracy;
-                lc = 1;
+                levelComplete = 1;
                 
                 yield return new WaitForSeconds(5);
-                lc = 0;
+                levelComplete = 0;
                 
                 if (GameSettings.nightMode == 0) { RevMobB.banner.Hide(); }
                 if (GameSettings.nightMode == 1) { StartApp.StartAppWrapper.removeBanner(StartApp.StartAppWrapper.BannerPosition.TOP); }
@@ -433,16 +433,16 @@ public class GameSetup : MonoBehaviour
 
             // Each level adds half a second to the wave time, except after levels 3, 6 and 9,
             // where the two changes cancel out.
-            if (e == 3 || e == 6 || e == 9) { waveTime -= .5f; }
+            if (levelsCleared == 3 || levelsCleared == 6 || levelsCleared == 9) { waveTime -= .5f; }
             waveTime += .5f; c += 1;
         }
         
-        // e reaches 10 only if all ten levels were cleared, so the boss stage runs only after a
+        // levelsCleared reaches 10 only if all ten levels were cleared, so the boss stage runs only after a
         // full game.
-        if (e == 10)
+        if (levelsCleared == 10)
         {
             yield return new WaitForSeconds(2f);
-            fh = 1;
+            showFrogHealth = 1;
             yield return new WaitForSeconds(3);
             
             for (a = 0; a < 10; )
@@ -516,11 +516,11 @@ public class GameSetup : MonoBehaviour
                     info = true;
                     RevMobB.CB();
                     a = 10;
-                    end0 = 1;
+                    congratulations = 1;
                     ac = KillFrog.score * 100f / bulets; if (ac > 100f) { ac = 100f; } float ac_F = ac * 100f; accuracy = (int)ac_F; ac = accuracy;
                     yield return new WaitForSeconds(4f);
-                    end0 = 0;
-                    end1 = 1;
+                    congratulations = 0;
+                    theEnd = 1;
                     yield return new WaitForSeconds(.5f);
                     Highscores.AddNewHighscore(GameSettings.uniqueUsername, KillFrog.score, accuracy);
                     yield return new WaitForSeconds(2.5f);
@@ -536,11 +536,11 @@ public class GameSetup : MonoBehaviour
                     info = true;
                     StartApp.StartAppWrapper.addBanner(StartApp.StartAppWrapper.BannerType.AUTOMATIC, StartApp.StartAppWrapper.BannerPosition.TOP);
                     a = 10;
-                    end0 = 1;
+                    congratulations = 1;
                     ac = KillFrog.score * 100f / bulets; if (ac > 100f) { ac = 100f; } float ac_F = ac * 100f; accuracy = (int)ac_F; ac = accuracy;
                     yield return new WaitForSeconds(4f);
-                    end0 = 0;
-                    end1 = 1;
+                    congratulations = 0;
+                    theEnd = 1;
                     yield return new WaitForSeconds(.5f);
                     Highscores.AddNewHighscore(GameSettings.uniqueUsername, KillFrog.score, accuracy);
                     yield return new WaitForSeconds(2.5f);
@@ -567,7 +567,7 @@ public class GameSetup : MonoBehaviour
                     ac = accuracy;
 
                     yield return new WaitForSeconds(1);
-                    go = 1;
+                    gameOver = 1;
                     yield return new WaitForSeconds(.5f);
                     Highscores.AddNewHighscore(GameSettings.uniqueUsername, KillFrog.score, accuracy);
                     yield return new WaitForSeconds(2.5f);
