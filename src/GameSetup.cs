@@ -115,7 +115,7 @@ public class GameSetup : MonoBehaviour
 
         // q widens or narrows the spawn area to the screen aspect: at 16:9 r is 0 and q is 1; at
         // 2:1 rxy is 2, r is about -0.22 and q about 1.11.
-        rxy = (float)Screen.width / (float)Screen.height;
+        rxy = (float)Screen.width / Screen.height;
         r = 16 / 9f - rxy;
         q = 1 - r / 2f;
 
@@ -200,7 +200,7 @@ public class GameSetup : MonoBehaviour
         {
             GUI.Box(new Rect(365, 310, 550, 120), string.Empty);
             GUI.Label(new Rect(365, 320, 550, 100), "<SIZE=83>TAP TO START!</SIZE>");
-            if (GUI.Button(new Rect(0, 0, 1280, 720), string.Empty))
+            if (GUI.Button(new Rect(0, 0, native_width, native_height), string.Empty))
             {
                 start = true;
                 reward = false;
@@ -388,8 +388,7 @@ public class GameSetup : MonoBehaviour
                     // 77.78%, stored as 7777 and shown as 77.77 by dividing by 100.
                     ac = KillFrog.score * 100f / bulets;
                     if (ac > 100f) { ac = 100f; }
-                    float ac_F = ac * 100f;
-                    accuracy = (int)ac_F;
+                    accuracy = (int)(ac * 100f);
                     ac = accuracy;
                     if (buletsOld == 0) { bulets = buletsOld; }
                     
@@ -417,8 +416,7 @@ public class GameSetup : MonoBehaviour
                 // needs no guard.
                 ac = KillFrog.score * 100f / bulets; 
                 if (ac > 100f) { ac = 100f; } 
-                float ac_F = ac * 100f;
-                accuracy = (int)ac_F;
+                accuracy = (int)(ac * 100f);
                 ac = accuracy;
                 levelComplete = 1;
                 
@@ -517,7 +515,7 @@ public class GameSetup : MonoBehaviour
                     RevMobB.CB();
                     a = 10;
                     congratulations = 1;
-                    ac = KillFrog.score * 100f / bulets; if (ac > 100f) { ac = 100f; } float ac_F = ac * 100f; accuracy = (int)ac_F; ac = accuracy;
+                    ac = KillFrog.score * 100f / bulets; if (ac > 100f) { ac = 100f; } accuracy = (int)(ac * 100f); ac = accuracy;
                     yield return new WaitForSeconds(4f);
                     congratulations = 0;
                     theEnd = 1;
@@ -537,7 +535,7 @@ public class GameSetup : MonoBehaviour
                     StartApp.StartAppWrapper.addBanner(StartApp.StartAppWrapper.BannerType.AUTOMATIC, StartApp.StartAppWrapper.BannerPosition.TOP);
                     a = 10;
                     congratulations = 1;
-                    ac = KillFrog.score * 100f / bulets; if (ac > 100f) { ac = 100f; } float ac_F = ac * 100f; accuracy = (int)ac_F; ac = accuracy;
+                    ac = KillFrog.score * 100f / bulets; if (ac > 100f) { ac = 100f; } accuracy = (int)(ac * 100f); ac = accuracy;
                     yield return new WaitForSeconds(4f);
                     congratulations = 0;
                     theEnd = 1;
@@ -562,8 +560,7 @@ public class GameSetup : MonoBehaviour
                     
                     End.SetActive(true);
 
-                    ac = KillFrog.score * 100f / bulets; if (ac > 100f) { ac = 100f; } float ac_F = ac * 100f;
-                    accuracy = (int)ac_F;
+                    ac = KillFrog.score * 100f / bulets; if (ac > 100f) { ac = 100f; } accuracy = (int)(ac * 100f);
                     ac = accuracy;
 
                     yield return new WaitForSeconds(1);
@@ -675,7 +672,7 @@ public class GameSetup : MonoBehaviour
         if (reload > 0 && runOver < 1)
         {
             if(i == 1) { gunfire.Play(); }
-            fire = i * 1;
+            fire = i;
         }
         if (reload <= 0 && runOver < 1)
         {

@@ -55,7 +55,7 @@ public class Highscores : MonoBehaviour {
 	{
 
 		// The top 100 rows; Highscores100 downloads the next 100.
-		WWW www = new WWW(webURL + publicCode + "/pipe/" + 0 + "/" + 100);
+		WWW www = new WWW(webURL + publicCode + "/pipe/0/100");
 		yield return www;
 		
 		if (string.IsNullOrEmpty(www.error))

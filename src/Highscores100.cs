@@ -73,7 +73,7 @@ public class Highscores100 : MonoBehaviour {
 	IEnumerator DownloadHighscoresFromDatabase100()
 	{
 
-		WWW www = new WWW(webURL + publicCode + "/pipe/" + 100 + "/" + 100);
+		WWW www = new WWW(webURL + publicCode + "/pipe/100/100");
 		yield return www;
 		
 		if (string.IsNullOrEmpty(www.error))

@@ -10,7 +10,7 @@ public class KillBonus : MonoBehaviour {
 			if(ray.collider!=null){
 				
 				if (HitInfoBonus.hitBonus == 1 && (GameSetup.fire==1||Input.GetKeyDown("space"))) {
-					if(ray.collider.collider2D.gameObject.name !="Crosshair"){
+					if(ray.collider.gameObject.name !="Crosshair"){
 						Destroy(ray.collider.gameObject);
 						GameSetup.bonusTime=true;
 						KillFrog.score += 1;

@@ -11,7 +11,7 @@ public class KillFrog : MonoBehaviour {
 			// Skipped while a bonus trigger is entered, so KillBonus scores that shot instead.
 			if(ray.collider!=null && HitInfoBonus.hitBonus == 0){
 				if (HitInfo.hit == 1 && (GameSetup.fire==1||Input.GetKeyDown("space"))) {
-					if(ray.collider.collider2D.gameObject.name !="Crosshair"){
+					if(ray.collider.gameObject.name !="Crosshair"){
 						
 						Destroy(ray.collider.gameObject);
 						score += 1;

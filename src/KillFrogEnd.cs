@@ -9,7 +9,7 @@ public class KillFrogEnd : MonoBehaviour {
 			if(ray.collider!=null){
 				
 				if (HitInfo.hit == 1 && (GameSetup.fire==1||Input.GetKeyDown("space"))) {
-					if(ray.collider.collider2D.gameObject.name !="Crosshair"){
+					if(ray.collider.gameObject.name !="Crosshair"){
 						// Each hit costs one health. Only at zero or below is the target removed
 						// and 10 points given.
 						GameSetup.health -=1;

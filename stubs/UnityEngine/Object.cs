@@ -93,8 +93,6 @@ namespace UnityEngine
 
 		public AudioSource audio => GetComponent<AudioSource>();
 
-		public Collider2D collider2D => GetComponent<Collider2D>();
-
 		internal Component Copy() => (Component)MemberwiseClone();
 	}
 
