@@ -376,7 +376,7 @@ public class GameSetup : MonoBehaviour
                     yield return new WaitForSeconds(.5f);
                     info = true;
                     
-                    if (GameSettings.nightMode == 0) { RevMobB.CB(); }
+                    if (GameSettings.nightMode == 0) { RevMobB.CreateBanner(); }
                     if (GameSettings.nightMode == 1) { StartApp.StartAppWrapper.addBanner(StartApp.StartAppWrapper.BannerType.AUTOMATIC, StartApp.StartAppWrapper.BannerPosition.TOP); }
                     
                     End.SetActive(true);
@@ -408,7 +408,7 @@ public class GameSetup : MonoBehaviour
             {
                 info = true;
 
-                if (GameSettings.nightMode == 0) { RevMobB.CB(); }
+                if (GameSettings.nightMode == 0) { RevMobB.CreateBanner(); }
                 if (GameSettings.nightMode == 1) { StartApp.StartAppWrapper.addBanner(StartApp.StartAppWrapper.BannerType.AUTOMATIC, StartApp.StartAppWrapper.BannerPosition.TOP); }
                 
                 levelsCleared+= 1;
@@ -512,7 +512,7 @@ public class GameSetup : MonoBehaviour
                 {
                     Destroy(Frog01End);
                     info = true;
-                    RevMobB.CB();
+                    RevMobB.CreateBanner();
                     a = 10;
                     congratulations = 1;
                     ac = KillFrog.score * 100f / bulets; if (ac > 100f) { ac = 100f; } accuracy = (int)(ac * 100f); ac = accuracy;
@@ -555,7 +555,7 @@ public class GameSetup : MonoBehaviour
                     yield return new WaitForSeconds(.5f);
                     info = true;
                     
-                    if (GameSettings.nightMode == 0) { RevMobB.CB(); }
+                    if (GameSettings.nightMode == 0) { RevMobB.CreateBanner(); }
                     if (GameSettings.nightMode == 1) { StartApp.StartAppWrapper.addBanner(StartApp.StartAppWrapper.BannerType.AUTOMATIC, StartApp.StartAppWrapper.BannerPosition.TOP); }
                     
                     End.SetActive(true);

@@ -12,11 +12,11 @@ public class RevMobB : MonoBehaviour {
 	public static RevMobBanner banner;
 
 	void Awake () {
-		// CB uses this static instance, so CB works only after Awake has run.
+		// CreateBanner uses this static instance, so CreateBanner works only after Awake has run.
 		revmob = RevMob.Start(REVMOB_APP_IDS, "Ads");
 
 	}
-	public static void CB(){
+	public static void CreateBanner(){
 		// Half the screen wide and centred: at 1280x720, x is 320, width 640, height 90.
 		banner = revmob.CreateBanner(RevMob.Position.BOTTOM, Screen.width/2 - Screen.width/2/2, 0, Screen.width/2, Screen.height/8);
 		banner.Show();
